@@ -100,22 +100,19 @@ public class DisplayLeaderBoardNGuiNew1 : MonoBehaviour {
 	
 		
 	public void NGUIScorePrint() {              
-				// Reads the row at index i, which after GetScores equals condition.Length from the
-				// encoding loop.
-				Array scoreString = new Array(scores[i].ToString().Split(';'));
+				// The top row: its first field beside each field in turn, then beside its last.
+				Array scoreString = new Array(scores[0].ToString().Split(';'));
 				int sString = 0;
 					for(sString = 0; sString <= scoreString.Count-1; sString++){ 
 						(labelScore.GetComponent(typeof(UILabel)) as UILabel).text = 
 						"Leaderboard" + "\n" 
-						+ scoreString[i] +"  "
+						+ scoreString[0] +"  "
 						+ scoreString[sString].ToString();
 				}	
 				
-					// After the loop sString equals the field count, one past the last field, so
-					// this indexes beyond the row.
 					if( count != 0)
-						(labelScore.GetComponent(typeof(UILabel)) as UILabel).text = scoreString[i] +"  "
-						+ scoreString[sString] + "\n".ToString();
+						(labelScore.GetComponent(typeof(UILabel)) as UILabel).text = scoreString[0] +"  "
+						+ scoreString[sString-1] + "\n".ToString();
     }
     
 }
