@@ -19,13 +19,12 @@ public static class LeaderboardServer {
 		Thread.Sleep(Timeout.Infinite);
 	}
 
-	public static HttpListener Start (int port, string table) {
+	public static void Start (int port, string table) {
 		string[] lines = File.ReadAllLines(table).Where(line => line != "").ToArray();
 		HttpListener listener = new HttpListener();
 		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 		listener.Start();
 		Task.Run(() => Serve(listener, lines));
-		return listener;
 	}
 
 	static async Task Serve (HttpListener listener, string[] lines) {
