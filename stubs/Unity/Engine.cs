@@ -62,7 +62,7 @@ namespace UnityEngine {
 
 	// Kept in a file between runs, as Unity keeps them between launches.
 	public static class PlayerPrefs {
-		public static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "unity3d", "PlayerPrefs.txt");
+		public static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "unity3d", "PlayerPrefs.txt");
 
 		public static float GetFloat (string key) {
 			float value;
