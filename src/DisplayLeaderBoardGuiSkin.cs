@@ -99,8 +99,8 @@ public class DisplayLeaderBoardGuiSkin : MonoBehaviour {
 
 	
 	public void  OnGUI (){
-		// Each check uses ||, and later blocks overwrite earlier ones: a 480 by 800 screen matches
-		// both 480-wide blocks and ends with the 854 settings.
+		// Later blocks overwrite earlier ones; the 854 block takes only a 480 by 854 screen, so a 480
+		// by 800 screen keeps the 800 settings.
 		if(Screen.width==320 || Screen.height==480){
 			GUI.skin = skin1;
 			cellWidth = 140;
@@ -113,7 +113,7 @@ public class DisplayLeaderBoardGuiSkin : MonoBehaviour {
 			shift = 65;
 			windowRect = new Rect(10,50,20,190);
 		}
-		if(Screen.width==480 || Screen.height==854){
+		if(Screen.width==480 && Screen.height==854){
 			GUI.skin = skin2;
 			cellWidth = 230;
 			shift = 65;
@@ -171,16 +171,14 @@ public class DisplayLeaderBoardGuiSkin : MonoBehaviour {
 			}
 			i++;
 		}
-		// Adds one rank number for each OnGUI call that reaches this window, so the numbers build
-		// up over frames until maxNumber-1 and are never cleared.
-		if(minNumber<maxNumber){
+		// Adds the rank numbers that the rows need, up to maxNumber-1, all in the first pass.
+		while(minNumber<maxNumber && minNumber<=scores.Count){
 			stringNumber.Add(minNumber.ToString());
 			minNumber++;
 		}
 		int row=0;
 		foreach(string number in stringNumber){
-			// Rank rows start at y = 0 while score rows start at 25, so each rank sits one row
-			// above its line.
+			// Rank rows start at y = 0 with the empty first entry, so rank k sits on score row k.
 			GUI.Label(new Rect(0,row*25-vSbarValue*multiplier, cellWidth, 45), number);
 			row++;
 		}

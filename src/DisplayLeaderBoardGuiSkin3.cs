@@ -100,8 +100,8 @@ public class DisplayLeaderBoardGuiSkin3 : MonoBehaviour {
 
   void OnGUI ()
   {
-    // These checks are not exclusive; a 480 wide screen matches both 480 blocks and the 854 layout
-    // wins because it comes later.
+    // These checks are not exclusive; a later match wins, and the 854 layout takes only a 480 by 854
+    // screen.
     if(Screen.width == 320 || Screen.height == 480)
     {
     GUI.skin = skin1;
@@ -123,7 +123,7 @@ public class DisplayLeaderBoardGuiSkin3 : MonoBehaviour {
        ScrollbarRect = new Rect(455, 0, 200, 705);
      }
 
-    if(Screen.width == 480 || Screen.height == 854)
+    if(Screen.width == 480 && Screen.height == 854)
     {
     GUI.skin = skin2;
     cellWidth = 200;

@@ -29,8 +29,7 @@ public class DisplayLeaderBoardGuiSkin4 : MonoBehaviour {
   public GameObject scrollBarLeaderBoard;
   public GameObject InetFailed;
   /// <summary>
-  /// number and ynumber are never reset here, so numbering continues across OnGUI calls until
-  /// number reaches count.
+  /// number and ynumber start again at each window pass, so each pass numbers count cells.
   /// </summary>
   public int number;
   public int ynumber;
@@ -125,8 +124,8 @@ public class DisplayLeaderBoardGuiSkin4 : MonoBehaviour {
         windowRect = new Rect(10, 50, 20, 245);
       }
 
-    // A 480 wide screen also matches the 800 block; being later, this one wins.
-    if(Screen.width == 480 || Screen.height == 854)
+    // A 480 by 854 screen also matches the 800 block; being later, this one wins.
+    if(Screen.width == 480 && Screen.height == 854)
     {
     GUI.skin = skin2;
     cellWidth = 290;
@@ -176,6 +175,8 @@ public class DisplayLeaderBoardGuiSkin4 : MonoBehaviour {
   public void Leaderboard (int windowID)
   {
      i = 0;
+     number = 0;
+     ynumber = 0;
      while(i <= (scores.Count -1))
      {
          Array score = scores[i].ToString().Split(";"[0]);
@@ -184,12 +185,11 @@ public class DisplayLeaderBoardGuiSkin4 : MonoBehaviour {
            for(j = 0;j<= (score.Count -1);j++)
            {
 
-             // Stops once count numbers have been drawn; each label moves down only one pixel
-             // because ynumber grows by 1.
+             // Stops once count numbers have been drawn; each label sits one 25-pixel row lower.
              if(number < count)
              {
                number = number + 1;
-               ynumber = ynumber + 1;
+               ynumber = ynumber + 25;
                numberString = number.ToString();
                GUI.Label(new Rect(5,ynumber,100,45), numberString.ToString()+ "\n");
              }

@@ -100,10 +100,9 @@ void Update ()
             }
          else
              Leaderboard();
-
-          // Runs after drawing in the same call, so data loaded from a fetch is cleared right
-          // after being drawn once, and the next call fetches again.
-          if(scores[0].ToString() != "")
+        }
+          // Disabling clears the loaded rows, so the next enable fetches again.
+          else if(scores[0].ToString() != "")
           {
                 scores = new Array();
                 for (i =0;i <= count;i++)
@@ -111,7 +110,6 @@ void Update ()
                     scores.Push("");
                 }
           }
-        }
 
 
      }

@@ -98,12 +98,12 @@ public class ScoreNGUI : MonoBehaviour {
 	
 	public void SaveDataQuit()
 	{
-		PlayerPrefs.SetFloat("Score",scorePoints);
-		
-		// Lives, ball position and threshold are saved only with lives left; a finished game keeps
-		// the zeros GameOverQuit wrote.
+		// Score, lives, ball position and threshold are saved only with lives left; a finished game
+		// keeps the zeros GameOverQuit wrote.
 		if(lives !=0)
 		{
+			PlayerPrefs.SetFloat("Score",scorePoints);
+			
 			ball_pos_x = myBall.transform.position.x;
 			ball_pos_y = myBall.transform.position.y;
 			

@@ -67,7 +67,7 @@ public class HudTests : Scene {
 		ScoreNGUI hud = (ScoreNGUI)Run("ScoreNGUI", "frames=1", "scorePoints=500", "lives=2", "scoreUpLives=30000", "send=SaveDataQuit");
 		hud.BallLost.GetComponent<LostBall>().lostLives = 2;
 		hud.quitButtion.active = false;
-		Steps(hud, "lives=0", "frames=1");
+		Steps(hud, "lives=0", "frames=1", "send=SaveDataQuit");
 		Assert.False(hud.Joy.active || hud.BallForHide.active || hud.BallLaunch.active || hud.Pause.active || hud.CamChoice.active);
 		Assert.True(hud.quitButtion.active);
 		Assert.Equal(0, hud.BallLost.GetComponent<LostBall>().lostLives);

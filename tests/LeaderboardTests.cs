@@ -26,16 +26,16 @@ public class LeaderboardTests : Scene {
 
 	[Fact]
 	public void ViewDrawsLabelsWithoutWindowNarrowedByConditionAndExclusion () {
-		Board("LeaderboardView", "scriptEnabled=true", "condition=var0=9500", "exclusionList=id,var0", "frames=2");
+		Board("LeaderboardView", "scriptEnabled=true", "condition=var0=9500", "exclusionList=id,var0", "frames=3");
 		Assert.Empty(Drawn("window"));
 		Assert.Equal(new[] { "bob", "erin" }, Drawn("label"));
 	}
 
 	[Fact]
 	public void GuiSkinRanksRowsAndMovesThemUpByTheScrollValue () {
-		Board("DisplayLeaderBoardGuiSkin", "scriptEnabled=true", "count=2", "screen=320x480", "vSbarValue=0.01", "frames=2");
+		Board("DisplayLeaderBoardGuiSkin", "scriptEnabled=true", "count=2", "screen=320x480", "vSbarValue=0.01", "frames=4");
 		Assert.Equal(new[] { "" }, Drawn("window"));
-		Assert.Equal(new[] { "carol", "15000", "alice", "12000", "", "1" }, Drawn("label"));
+		Assert.Equal(new[] { "carol", "15000", "alice", "12000", "", "1", "2" }, Drawn("label"));
 		Assert.All(PlayerLoop.screen.Where(drawn => drawn.text == "carol" || drawn.text == "1"), drawn => Assert.Equal(3, drawn.rect.y));
 	}
 
@@ -92,8 +92,9 @@ public class LeaderboardTests : Scene {
 
 	[Fact]
 	public void GuiSkin4NumbersTheRows () {
-		Board("DisplayLeaderBoardGuiSkin4", "scriptEnabled=true", "count=3", "frames=2");
+		Board("DisplayLeaderBoardGuiSkin4", "scriptEnabled=true", "count=3", "frames=3");
 		Assert.Equal(new[] { "1\n", "2\n", "3\n" }, Drawn("label"));
+		Assert.Equal(new float[] { 25, 50, 75 }, PlayerLoop.screen.Where(drawn => drawn.what == "label").Select(drawn => drawn.rect.y));
 	}
 
 	[Fact]
@@ -101,7 +102,7 @@ public class LeaderboardTests : Scene {
 		MonoBehaviour board = Board("DisplayLeaderBoardNGuiNew", "scriptEnabled=true", "count=2", "frames=1");
 		Assert.DoesNotContain("getScores", log.ToString());
 		Steps(board, "send=NGUIScorePrint", "frames=1");
-		Assert.Equal("12000", Part("labelScore").GetComponent<UILabel>().text);
+		Assert.Equal("carol  15000\nalice  12000\n", Part("labelScore").GetComponent<UILabel>().text);
 	}
 
 	[Fact]
