@@ -113,7 +113,7 @@ public class DisplayLeaderBoard : MonoBehaviour {
 			int j=0;
 			
 			for(j=0;j<=values.Length-1;j++){
-				GUI.Label(new Rect(5+j*cellWidth,i*25+25, cellWidth, 45), values[j].ToString());
+				GUI.Label(new Rect(5+j*cellWidth,i*25+25, cellWidth, 45), values[j]);
 			}
 			i++;
 		}

@@ -167,7 +167,7 @@ public class DisplayLeaderBoardGuiSkin : MonoBehaviour {
 			for(j=0;j<=values.Length-1;j++){
 				// The scroll value times multiplier shifts every row up: with vSbarValue 0.1 and
 				// multiplier 2200, rows move 220 pixels.
-				GUI.Label(new Rect(shift+j*cellWidth,i*25+25-vSbarValue*multiplier, cellWidth, 45), values[j].ToString());
+				GUI.Label(new Rect(shift+j*cellWidth,i*25+25-vSbarValue*multiplier, cellWidth, 45), values[j]);
 			}
 			i++;
 		}

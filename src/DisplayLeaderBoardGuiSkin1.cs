@@ -107,7 +107,7 @@ public class DisplayLeaderBoardGuiSkin1 : MonoBehaviour {
 			int j=0;
 			
 			for(j=0;j<=values.Length-1;j++){
-				GUI.Label(new Rect(5+j*cellWidth,i*25+25, cellWidth, 45), values[j].ToString());
+				GUI.Label(new Rect(5+j*cellWidth,i*25+25, cellWidth, 45), values[j]);
 			}
 			// Called once per row, so the same two buttons are drawn again at the same spot for
 			// every row.

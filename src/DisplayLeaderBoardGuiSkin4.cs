@@ -191,7 +191,7 @@ public class DisplayLeaderBoardGuiSkin4 : MonoBehaviour {
                number = number + 1;
                ynumber = ynumber + 25;
                numberString = number.ToString();
-               GUI.Label(new Rect(5,ynumber,100,45), numberString.ToString()+ "\n");
+               GUI.Label(new Rect(5,ynumber,100,45), numberString+ "\n");
              }
            }
          i++;

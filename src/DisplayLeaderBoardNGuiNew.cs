@@ -130,13 +130,13 @@ public class DisplayLeaderBoardNGuiNew : MonoBehaviour {
 		
     public void Leaderboard(){	
     	i = 0;
-    	(labelScore.GetComponent(typeof(UILabel)) as UILabel).text = "";
+    	labelScore.GetComponent<UILabel>().text = "";
     	while(i <= scores.Count -1){ 
 				// Each field is added in turn, two spaces apart, and each row ends its line.
 				Array scoreString = new Array(scores[i].ToString().Split(';'));
 				int sString = 0;
 					for(sString = 0; sString <= scoreString.Count-1; sString++){ 
-						(labelScore.GetComponent(typeof(UILabel)) as UILabel).text += scoreString[sString].ToString() + (sString < scoreString.Count-1 ? "  " : "\n");
+						labelScore.GetComponent<UILabel>().text += scoreString[sString].ToString() + (sString < scoreString.Count-1 ? "  " : "\n");
 				}	
 			  		i++;
 			  		}

@@ -104,15 +104,15 @@ public class DisplayLeaderBoardNGuiNew1 : MonoBehaviour {
 				Array scoreString = new Array(scores[0].ToString().Split(';'));
 				int sString = 0;
 					for(sString = 0; sString <= scoreString.Count-1; sString++){ 
-						(labelScore.GetComponent(typeof(UILabel)) as UILabel).text = 
+						labelScore.GetComponent<UILabel>().text = 
 						"Leaderboard" + "\n" 
 						+ scoreString[0] +"  "
 						+ scoreString[sString].ToString();
 				}	
 				
 					if( count != 0)
-						(labelScore.GetComponent(typeof(UILabel)) as UILabel).text = scoreString[0] +"  "
-						+ scoreString[sString-1] + "\n".ToString();
+						labelScore.GetComponent<UILabel>().text = scoreString[0] +"  "
+						+ scoreString[sString-1] + "\n";
     }
     
 }

@@ -117,7 +117,7 @@ public class ScoreLeaderboard : MonoBehaviour {
 			int j=0;
 			for(j=0;j<=values.Length-1;j++){
 				// Cell position: column j sits at x = 5 + j*cellWidth and row i at y = i*25 + 25.
-				GUI.Label(new Rect(5+j*cellWidth,i*25+25, cellWidth, 45), values[j].ToString());
+				GUI.Label(new Rect(5+j*cellWidth,i*25+25, cellWidth, 45), values[j]);
 			}
 			i++;
 		}

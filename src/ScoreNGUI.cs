@@ -78,8 +78,8 @@ public class ScoreNGUI : MonoBehaviour {
 	
 	public void Update () {
 		float a=scorePoints;
-		(forscore.GetComponent(typeof(UILabel)) as UILabel).text = "Score:"+a.ToString();
-		(forlives.GetComponent(typeof(UILabel)) as UILabel).text = "Lives:"+lives.ToString();
+		forscore.GetComponent<UILabel>().text = "Score:"+a.ToString();
+		forlives.GetComponent<UILabel>().text = "Lives:"+lives.ToString();
 		
 		if(!resume)
 		{
@@ -132,7 +132,7 @@ public class ScoreNGUI : MonoBehaviour {
 		Pause.SetActiveRecursively(false);
 		CamChoice.SetActiveRecursively(false);
 		quitButtion.SetActiveRecursively(true);
-		(BallLost.GetComponent(typeof(LostBall)) as LostBall).lostLives = (int)lives;
+		BallLost.GetComponent<LostBall>().lostLives = (int)lives;
 		
 		// Zeroing these makes the next Awake and Start begin a fresh game.
 		PlayerPrefs.SetFloat("Lives",0);
