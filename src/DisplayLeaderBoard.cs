@@ -69,7 +69,7 @@ public class DisplayLeaderBoard : MonoBehaviour {
 		UnityScript.Lang.Array leaderboardArray;
 		// Rows are split on backslashes and fields on semicolons; an empty reply leaves scores[0]
 		// empty, which triggers another fetch from OnGUI.
-		leaderboardArray = new UnityScript.Lang.Array(tmp.Split("\\"[0]));
+		leaderboardArray = new UnityScript.Lang.Array(tmp.Split('\\'));
 
 		scores=leaderboardArray;
 		gettingScores=false;
@@ -109,7 +109,7 @@ public class DisplayLeaderBoard : MonoBehaviour {
 	public void  Leaderboard ( int  windowID  ){
 		i=0;
 		while(i<=scores.Count-1){
-			string[] values = scores[i].ToString().Split(";"[0]);
+			string[] values = scores[i].ToString().Split(';');
 			int j=0;
 			
 			for(j=0;j<=values.Length-1;j++){

@@ -82,7 +82,7 @@ public class DisplayLeaderBoardGuiSkin : MonoBehaviour {
 		string tmp=res.text;
 
 		UnityScript.Lang.Array leaderboardArray;
-		leaderboardArray = new UnityScript.Lang.Array(tmp.Split("\\"[0]));
+		leaderboardArray = new UnityScript.Lang.Array(tmp.Split('\\'));
 
 		scores=leaderboardArray;
 		// An empty reply turns on the offline indicator and sets refresh, so Update retries on the
@@ -162,7 +162,7 @@ public class DisplayLeaderBoardGuiSkin : MonoBehaviour {
 	public void  Leaderboard ( int  windowID  ){
 		i=0;
 		while(i<=scores.Count-1){
-			string[] values = scores[i].ToString().Split(";"[0]);
+			string[] values = scores[i].ToString().Split(';');
 			int j=0;
 			for(j=0;j<=values.Length-1;j++){
 				// The scroll value times multiplier shifts every row up: with vSbarValue 0.1 and

@@ -68,7 +68,7 @@ public class DisplayLeaderBoardGuiSkin1 : MonoBehaviour {
 		string tmp=res.text;
 
 		UnityScript.Lang.Array leaderboardArray;
-		leaderboardArray = new UnityScript.Lang.Array(tmp.Split("\\"[0]));
+		leaderboardArray = new UnityScript.Lang.Array(tmp.Split('\\'));
 
 		scores=leaderboardArray;
 		gettingScores=false;
@@ -103,7 +103,7 @@ public class DisplayLeaderBoardGuiSkin1 : MonoBehaviour {
 	public void  Leaderboard ( int  windowID  ){
 		i=0;
 		while(i<=scores.Count-1){
-			string[] values = scores[i].ToString().Split(";"[0]);
+			string[] values = scores[i].ToString().Split(';');
 			int j=0;
 			
 			for(j=0;j<=values.Length-1;j++){

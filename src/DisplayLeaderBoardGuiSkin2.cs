@@ -87,7 +87,7 @@ public class DisplayLeaderBoardGuiSkin2 : MonoBehaviour {
     print (res.text);
     String resTmp = res.text;
     // Rows in the reply are separated by backslashes; cells within a row by ';'.
-    Array tmp = resTmp.Split("\\"[0]);
+    Array tmp = resTmp.Split('\\');
     scores = tmp;
     gettingScores = false;
 
@@ -167,7 +167,7 @@ public class DisplayLeaderBoardGuiSkin2 : MonoBehaviour {
      i = 0;
      while(i <= (scores.Count -1))
      {
-         Array score = scores[i].ToString().Split(";"[0]);
+         Array score = scores[i].ToString().Split(';');
            int j;
            for(j = 0;j<= (score.Count -1);j++)
            {

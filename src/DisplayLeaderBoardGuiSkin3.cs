@@ -91,7 +91,7 @@ public class DisplayLeaderBoardGuiSkin3 : MonoBehaviour {
     print (res.text);
     String resTmp = res.text;
     // Rows are separated by backslashes and cells by ';'.
-    Array tmp = resTmp.Split("\\"[0]);
+    Array tmp = resTmp.Split('\\');
     scores = tmp;
 
     gettingScores = false;
@@ -181,7 +181,7 @@ public class DisplayLeaderBoardGuiSkin3 : MonoBehaviour {
      i = 0;
      while(i <= (scores.Count -1))
      {
-         Array score = scores[i].ToString().Split(";"[0]);
+         Array score = scores[i].ToString().Split(';');
            int j;
            for(j = 0;j<= (score.Count -1);j++)
            {

@@ -84,7 +84,7 @@ public class DisplayLeaderBoardGuiSkin4 : MonoBehaviour {
 
     print (res.text);
     String resTmp = res.text;
-    Array tmp = resTmp.Split("\\"[0]);
+    Array tmp = resTmp.Split('\\');
     // Assigned before the empty check, so an empty reply gives a single empty row and OnGUI
     // retries the fetch.
     scores = tmp;
@@ -179,7 +179,7 @@ public class DisplayLeaderBoardGuiSkin4 : MonoBehaviour {
      ynumber = 0;
      while(i <= (scores.Count -1))
      {
-         Array score = scores[i].ToString().Split(";"[0]);
+         Array score = scores[i].ToString().Split(';');
 
            int j;
            for(j = 0;j<= (score.Count -1);j++)

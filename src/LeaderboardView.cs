@@ -74,7 +74,7 @@ void Update ()
        print (res.text);
          String resTmp = res.text;
          // Backslash separates rows, ';' separates cells within a row.
-         Array tmp = resTmp.Split("\\"[0]);
+         Array tmp = resTmp.Split('\\');
          scores = tmp;
          gettingScores = false;
 
@@ -119,7 +119,7 @@ void Update ()
         i = 0;
         while(i <= (scores.Count -1))
         {
-            Array score = scores[i].ToString().Split(";"[0]);
+            Array score = scores[i].ToString().Split(';');
               int j;
               for(j = 0;j<= (score.Count -1);j++)
               {

@@ -72,7 +72,7 @@ public class ScoreLeaderboard : MonoBehaviour {
 		UnityScript.Lang.Array leaderboardArray;
 		// The response holds rows separated by backslashes and fields separated by semicolons; an
 		// empty response yields one "" row, so OnGUI fetches again on the next frame.
-		leaderboardArray = new UnityScript.Lang.Array(tmp.Split("\\"[0]));
+		leaderboardArray = new UnityScript.Lang.Array(tmp.Split('\\'));
 		
 		scores=leaderboardArray;
 		gettingScores=false;
@@ -113,7 +113,7 @@ public class ScoreLeaderboard : MonoBehaviour {
 	public void  Leaderboard ( int  windowID  ){
 		i=0;
 		while(i<=scores.Count-1){
-			string[] values = scores[i].ToString().Split(";"[0]);
+			string[] values = scores[i].ToString().Split(';');
 			int j=0;
 			for(j=0;j<=values.Length-1;j++){
 				// Cell position: column j sits at x = 5 + j*cellWidth and row i at y = i*25 + 25.
