@@ -64,14 +64,10 @@ public class DisplayLeaderBoard : MonoBehaviour {
 		yield return res;
 		
 		print(res.text);
-		string tmp=res.text;
 
-		UnityScript.Lang.Array leaderboardArray;
 		// Rows are split on backslashes and fields on semicolons; an empty reply leaves scores[0]
 		// empty, which triggers another fetch from OnGUI.
-		leaderboardArray = new UnityScript.Lang.Array(tmp.Split('\\'));
-
-		scores=leaderboardArray;
+		scores=new UnityScript.Lang.Array(res.text.Split('\\'));
 		gettingScores=false;
 	}
 

@@ -79,12 +79,8 @@ public class DisplayLeaderBoardGuiSkin : MonoBehaviour {
 		yield return res;
 		
 		print(res.text);
-		string tmp=res.text;
 
-		UnityScript.Lang.Array leaderboardArray;
-		leaderboardArray = new UnityScript.Lang.Array(tmp.Split('\\'));
-
-		scores=leaderboardArray;
+		scores=new UnityScript.Lang.Array(res.text.Split('\\'));
 		// An empty reply turns on the offline indicator and sets refresh, so Update retries on the
 		// next frame until data arrives.
 		if(res.text==""){

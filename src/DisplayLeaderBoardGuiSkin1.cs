@@ -65,12 +65,8 @@ public class DisplayLeaderBoardGuiSkin1 : MonoBehaviour {
 		yield return res;
 		
 		print(res.text);
-		string tmp=res.text;
 
-		UnityScript.Lang.Array leaderboardArray;
-		leaderboardArray = new UnityScript.Lang.Array(tmp.Split('\\'));
-
-		scores=leaderboardArray;
+		scores=new UnityScript.Lang.Array(res.text.Split('\\'));
 		gettingScores=false;
 	}
 

@@ -85,10 +85,8 @@ public class DisplayLeaderBoardGuiSkin2 : MonoBehaviour {
     yield return res;
 
     print (res.text);
-    String resTmp = res.text;
     // Rows in the reply are separated by backslashes; cells within a row by ';'.
-    Array tmp = resTmp.Split('\\');
-    scores = tmp;
+    scores = res.text.Split('\\');
     gettingScores = false;
 
   }

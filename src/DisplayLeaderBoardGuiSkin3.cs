@@ -89,10 +89,8 @@ public class DisplayLeaderBoardGuiSkin3 : MonoBehaviour {
     yield return res;
 
     print (res.text);
-    String resTmp = res.text;
     // Rows are separated by backslashes and cells by ';'.
-    Array tmp = resTmp.Split('\\');
-    scores = tmp;
+    scores = res.text.Split('\\');
 
     gettingScores = false;
 

@@ -83,11 +83,9 @@ public class DisplayLeaderBoardGuiSkin4 : MonoBehaviour {
     yield return res;
 
     print (res.text);
-    String resTmp = res.text;
-    Array tmp = resTmp.Split('\\');
     // Assigned before the empty check, so an empty reply gives a single empty row and OnGUI
     // retries the fetch.
-    scores = tmp;
+    scores = res.text.Split('\\');
 
       // An empty reply shows the InetFailed object and sets refresh, so Update starts another
       // fetch on the next frame.

@@ -93,10 +93,8 @@ public class DisplayLeaderBoardNGuiNew : MonoBehaviour {
         yield return res;
         	
         print(res.text);
-        string resTmp = res.text;
         // The reply is split into rows on backslash; an empty reply gives a single "" row.
-        Array tmp = new Array(resTmp.Split('\\'));
-		scores = tmp;
+		scores = new Array(res.text.Split('\\'));
 		gettingScores = false;
 		NGUIScorePrint();
     }

@@ -90,10 +90,8 @@ public class DisplayLeaderBoardNGuiNew1 : MonoBehaviour {
         yield return res;
         	
         print(res.text);
-        string resTmp = res.text;
         // Rows are backslash-separated; the whole array is replaced by the reply.
-        Array tmp = new Array(resTmp.Split('\\'));
-		scores = tmp;
+		scores = new Array(res.text.Split('\\'));
 		gettingScores = false;
 		NGUIScorePrint();
     }

@@ -72,10 +72,8 @@ void Update ()
          print(phpScriptFolder+"/getScores.php?sort="+sortBy+"&direction="+direction+"&start="+start+"&limit="+count+"&exclude="+tmpExclude+conditions);
        yield return res;
        print (res.text);
-         String resTmp = res.text;
          // Backslash separates rows, ';' separates cells within a row.
-         Array tmp = resTmp.Split('\\');
-         scores = tmp;
+         scores = res.text.Split('\\');
          gettingScores = false;
 
      }

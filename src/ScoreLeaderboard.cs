@@ -67,14 +67,10 @@ public class ScoreLeaderboard : MonoBehaviour {
 		yield return res;
 		
 		print(res.text);
-		string tmp=res.text;
 
-		UnityScript.Lang.Array leaderboardArray;
 		// The response holds rows separated by backslashes and fields separated by semicolons; an
 		// empty response yields one "" row, so OnGUI fetches again on the next frame.
-		leaderboardArray = new UnityScript.Lang.Array(tmp.Split('\\'));
-		
-		scores=leaderboardArray;
+		scores=new UnityScript.Lang.Array(res.text.Split('\\'));
 		gettingScores=false;
 	}
 	

@@ -77,8 +77,7 @@ public class ScoreNGUI : MonoBehaviour {
 	}
 	
 	public void Update () {
-		float a=scorePoints;
-		forscore.GetComponent<UILabel>().text = "Score:"+a.ToString();
+		forscore.GetComponent<UILabel>().text = "Score:"+scorePoints.ToString();
 		forlives.GetComponent<UILabel>().text = "Lives:"+lives.ToString();
 		
 		if(!resume)
