@@ -19,7 +19,7 @@ public class Score : MonoBehaviour {
 		// Reaching the threshold exactly grants the life; the threshold then moves up 10000, so
 		// one life per 10000 points, e.g. 20000 gives lives at 10000 and 20000.
 		if(!(scorePoints < scoreUpLives)) {
-			//tangplay sound
+			//play sound
 			AudioSource.PlayClipAtPoint(SoundUpLives,transform.position);
 			lives+=1;
 			scoreUpLives +=10000;

@@ -85,7 +85,7 @@ public class ScoreNGUI : MonoBehaviour {
 			// No bonus lives are granted until ResumeOff clears resume, so a restored score does
 			// not re-award them.
 			if(!(scorePoints < scoreUpLives)) {
-				//tangplay sound
+				//play sound
 				AudioSource.PlayClipAtPoint(SoundUpLives,transform.position);
 				lives+=1;
 				scoreUpLives +=scoreUpLivesAdd;
