@@ -36,15 +36,15 @@ public class DisplayLeaderBoardGuiSkin3 : MonoBehaviour {
   private bool RezChange = true;
   private int i;
   private int n = 1;
-  private int SScount;
+  private int initialCount;
   public Array scores = new Array ("");
   private bool gettingScores;
 
   public DisplayLeaderBoardGuiSkin3 ()
   {
-    // Runs at construction, before the inspector values are applied, so SScount holds the field
-    // initializer of count, 10, not any value set in the inspector.
-    SScount = count;
+    // Runs at construction, before the inspector values are applied, so initialCount holds the
+    // field initializer of count, 10, not any value set in the inspector.
+    initialCount = count;
   }
 
   // Use this for initialization
@@ -184,8 +184,8 @@ public class DisplayLeaderBoardGuiSkin3 : MonoBehaviour {
            for(j = 0;j<= (score.Count -1);j++)
            {
 
-                 // Each cell is drawn SScount times at the same rectangle.
-                 for(n = 1;n<= SScount;n++)
+                 // Each cell is drawn initialCount times at the same rectangle.
+                 for(n = 1;n<= initialCount;n++)
                  {
                     GUI.Label(new Rect(5 + (j * cellWidth),i * 25 + 25,cellWidth,45),score[j].ToString());
                  }

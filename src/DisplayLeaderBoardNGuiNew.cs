@@ -131,10 +131,10 @@ public class DisplayLeaderBoardNGuiNew : MonoBehaviour {
     	labelScore.GetComponent<UILabel>().text = "";
     	while(i <= scores.Count -1){ 
 				// Each field is added in turn, two spaces apart, and each row ends its line.
-				Array scoreString = new Array(scores[i].ToString().Split(';'));
-				int sString = 0;
-					for(sString = 0; sString <= scoreString.Count-1; sString++){ 
-						labelScore.GetComponent<UILabel>().text += scoreString[sString].ToString() + (sString < scoreString.Count-1 ? "  " : "\n");
+				Array fields = new Array(scores[i].ToString().Split(';'));
+				int field = 0;
+					for(field = 0; field <= fields.Count-1; field++){ 
+						labelScore.GetComponent<UILabel>().text += fields[field].ToString() + (field < fields.Count-1 ? "  " : "\n");
 				}	
 			  		i++;
 			  		}

@@ -99,18 +99,18 @@ public class DisplayLeaderBoardNGuiNew1 : MonoBehaviour {
 		
 	public void NGUIScorePrint() {              
 				// The top row: its first field beside each field in turn, then beside its last.
-				Array scoreString = new Array(scores[0].ToString().Split(';'));
-				int sString = 0;
-					for(sString = 0; sString <= scoreString.Count-1; sString++){ 
+				Array fields = new Array(scores[0].ToString().Split(';'));
+				int field = 0;
+					for(field = 0; field <= fields.Count-1; field++){ 
 						labelScore.GetComponent<UILabel>().text = 
 						"Leaderboard" + "\n" 
-						+ scoreString[0] +"  "
-						+ scoreString[sString].ToString();
+						+ fields[0] +"  "
+						+ fields[field].ToString();
 				}	
 				
 					if( count != 0)
-						labelScore.GetComponent<UILabel>().text = scoreString[0] +"  "
-						+ scoreString[sString-1] + "\n";
+						labelScore.GetComponent<UILabel>().text = fields[0] +"  "
+						+ fields[field-1] + "\n";
     }
     
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 public class ScoreNGUI : MonoBehaviour {
 	
 	private bool showGameOver=false;
-	private bool scoreYour = false;
+	private bool scoreYourShown = false;
 	
 	public float scorePoints;
 	
@@ -172,10 +172,10 @@ public class ScoreNGUI : MonoBehaviour {
 			adMobHide.SetActiveRecursively(false);
 		}
 		// Shows ScoreYour only on the first call; ScoreYourOne shows it every time.
-		if(scoreYour==false)
+		if(scoreYourShown==false)
 		{
 			ScoreYour.SetActiveRecursively(true);
-			scoreYour=true;
+			scoreYourShown=true;
 		}
 	}
 	
